@@ -7,6 +7,7 @@ using UnityEngine.Networking;
 public class NetworkManager : MonoBehaviour
 {
     private NetworkManager networkManager;
+    [SerializeField] private string servidor = "http://habit-backend.example/";
     [SerializeField] private GameObject nomuserPerfilInput;
     [SerializeField] private GameObject correoPerfilInput;
     [SerializeField] private GameObject nomPlantInput;
@@ -58,7 +59,7 @@ public class NetworkManager : MonoBehaviour
     }
     IEnumerator checkConnectionWeb(System.Action<bool> action)
     {
-        WWW www = new WWW("http://habit-backend.example/");
+        WWW www = new WWW(servidor);
         yield return www;
         if (www.error != null)
         {
@@ -94,7 +95,7 @@ public class NetworkManager : MonoBehaviour
         form.AddField("usuario", usuario);
         form.AddField("contraseña", contraseña);
         form.AddField("email", email);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/registro/createUser.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/registro/createUser.php", form);
         yield return www.SendWebRequest();
         texterrorryl.text = www.downloadHandler.text;
     }
@@ -120,7 +121,7 @@ public class NetworkManager : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("usuariol", usuariol);
         form.AddField("contraseñal", contraseñal);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/login/checkUser.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/login/checkUser.php", form);
         yield return www.SendWebRequest();
         texterrorryl.text = www.downloadHandler.text;
         if (www.isNetworkError || www.isHttpError) 
@@ -162,7 +163,7 @@ public class NetworkManager : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("usuariol", usuariol);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/login/idUser.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/login/idUser.php", form);
         yield return www.SendWebRequest();
         iduser.text = www.downloadHandler.text;
         networkManager.CheckHabits(iduser.text);
@@ -188,7 +189,7 @@ public class NetworkManager : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/habitos/checkHabits.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/habitos/checkHabits.php", form);
         yield return www.SendWebRequest();
         yield return new WaitForSeconds(0.01f);
         resultshabits.text = "No Tienes ningun habito registrado";
@@ -204,7 +205,7 @@ public class NetworkManager : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/tareas/checkTareas.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/tareas/checkTareas.php", form);
         yield return www.SendWebRequest();
         resultstareas.text = www.downloadHandler.text;
     }
@@ -218,7 +219,7 @@ public class NetworkManager : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/perfil/checkCorreoUser.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/perfil/checkCorreoUser.php", form);
         yield return www.SendWebRequest();
         correouserPerfil.text = www.downloadHandler.text;
     }
@@ -232,7 +233,7 @@ public class NetworkManager : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/perfil/checkNameUser.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/perfil/checkNameUser.php", form);
         yield return www.SendWebRequest();
         nomuserPerfil.text = www.downloadHandler.text;
         nomuser.text = www.downloadHandler.text;
@@ -247,7 +248,7 @@ public class NetworkManager : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/planta/checkPlantName.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/planta/checkPlantName.php", form);
         yield return www.SendWebRequest();
         txtNamePlan.text = www.downloadHandler.text;
     }
@@ -261,7 +262,7 @@ public class NetworkManager : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/planta/checkPlantVid.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/planta/checkPlantVid.php", form);
         yield return www.SendWebRequest();
         textVida.text = www.downloadHandler.text;
     }
@@ -275,7 +276,7 @@ public class NetworkManager : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/planta/checkPlantTam.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/planta/checkPlantTam.php", form);
         yield return www.SendWebRequest();
         textTamaño.text = www.downloadHandler.text;
     }
@@ -289,7 +290,7 @@ public class NetworkManager : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/planta/checkPlantPos.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/planta/checkPlantPos.php", form);
         yield return www.SendWebRequest();
         textposplan.text = www.downloadHandler.text;
         yield return new WaitForSeconds(1);
@@ -319,7 +320,7 @@ public class NetworkManager : MonoBehaviour
         form.AddField("nomhabit", nomhabit);
         form.AddField("complet", complet);
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/habitos/createHabit.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/habitos/createHabit.php", form);
         yield return www.SendWebRequest();
         texterroragr.text = www.downloadHandler.text;
         yield return new WaitForSeconds(1f);
@@ -348,7 +349,7 @@ public class NetworkManager : MonoBehaviour
         form.AddField("nomhabit", nomhabit);
         form.AddField("complet", complet);
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/habitos/completHabits.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/habitos/completHabits.php", form);
         yield return www.SendWebRequest();
         texterroragr.text = www.downloadHandler.text;
         yield return new WaitForSeconds(1f);
@@ -441,7 +442,7 @@ public class NetworkManager : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("nomhabit", nomhabit);
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/habitos/deleteHabits.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/habitos/deleteHabits.php", form);
         yield return www.SendWebRequest();
         texterroragr.text = www.downloadHandler.text;
         yield return new WaitForSeconds(1f);
@@ -470,7 +471,7 @@ public class NetworkManager : MonoBehaviour
         form.AddField("nomtarea", nomtarea);
         form.AddField("complet", complet);
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/tareas/createTarea.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/tareas/createTarea.php", form);
         yield return www.SendWebRequest();
         texterroragr.text = www.downloadHandler.text;
         yield return new WaitForSeconds(1f);
@@ -499,7 +500,7 @@ public class NetworkManager : MonoBehaviour
         form.AddField("nomtarea", nomtarea);
         form.AddField("complet", complet);
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/tareas/completTareas.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/tareas/completTareas.php", form);
         yield return www.SendWebRequest();
         texterroragr.text = www.downloadHandler.text;
         yield return new WaitForSeconds(1f);
@@ -591,7 +592,7 @@ public class NetworkManager : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("nomtarea", nomtarea);
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/tareas/deleteTareas.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/tareas/deleteTareas.php", form);
         yield return www.SendWebRequest();
         texterroragr.text = www.downloadHandler.text;
         yield return new WaitForSeconds(1f);
@@ -619,7 +620,7 @@ public class NetworkManager : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("nomuser", nomuser);
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/perfil/editNameUser.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/perfil/editNameUser.php", form);
         yield return www.SendWebRequest();
         texterrorperfil.text = www.downloadHandler.text;
         yield return new WaitForSeconds(1f);
@@ -648,7 +649,7 @@ public class NetworkManager : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("correo", correo);
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/perfil/editCorreoUser.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/perfil/editCorreoUser.php", form);
         yield return www.SendWebRequest();
         texterrorperfil.text = www.downloadHandler.text;
         yield return new WaitForSeconds(1f);
@@ -677,7 +678,7 @@ public class NetworkManager : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("nomplant", nomplant);
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/planta/editPlant.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/planta/editPlant.php", form);
         yield return www.SendWebRequest();
         texterrorplant.text = www.downloadHandler.text;
         yield return new WaitForSeconds(1f);
@@ -691,7 +692,7 @@ public class NetworkManager : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("vidplant", vidplant);
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/planta/addVid.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/planta/addVid.php", form);
         yield return www.SendWebRequest();
     }
     
@@ -740,7 +741,7 @@ public class NetworkManager : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("tamplant", tamplant);
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/planta/addTam.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/planta/addTam.php", form);
         yield return www.SendWebRequest();
     }
     
@@ -784,7 +785,7 @@ public class NetworkManager : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("posplant", posplant);
         form.AddField("iduser", iduser);
-        UnityWebRequest www = UnityWebRequest.Post("http://habit-backend.example/ecohabitos/planta/addPos.php", form);
+        UnityWebRequest www = UnityWebRequest.Post(servidor + "ecohabitos/planta/addPos.php", form);
         yield return www.SendWebRequest();
     }
     

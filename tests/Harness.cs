@@ -35,19 +35,19 @@ public sealed class Harness : IDisposable
     /// <summary>Frames of a tenth of a game second.</summary>
     public void Run(double seconds)
     {
-        for (var t = 0.0; t < seconds; t += 0.1)
+        for (var frame = 0; frame < Math.Round(seconds * 10); frame++)
         {
             Engine.Frame(0.1);
         }
     }
 
-    /// <summary>Typed lines, as the player takes them, a frame each.</summary>
+    /// <summary>Typed lines, as the player takes them, two frames each: a call checks the connection, then sends.</summary>
     public void Enter(params string[] lines)
     {
         foreach (var line in lines)
         {
             Assert.Null(Player.Enter(scene, line));
-            Run(0.1);
+            Run(0.2);
         }
     }
 

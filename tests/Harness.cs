@@ -75,15 +75,32 @@ public sealed class Harness : IDisposable
         Run(3.5);
     }
 
-    /// <summary>A call made to the server directly, as key=value fields.</summary>
+    /// <summary>A call made to the server directly, for the first user, with key=value fields.</summary>
     public string Ask(string llamada, params string[] campos)
     {
         var form = new WWWForm();
+        form.AddField("iduser", "1");
         foreach (var campo in campos)
         {
             form.AddField(campo.Split('=')[0], campo.Split('=')[1]);
         }
         return UnityWebRequest.Post(address + "ecohabitos/" + llamada, form).SendWebRequest().downloadHandler.text;
+    }
+
+    /// <summary>The plant's vida, tamaño and position as the screen shows them, or as the server stores them.</summary>
+    public string[] Plant(bool stored = false)
+    {
+        return stored ? new[] { "Vid", "Tam", "Pos" }.Select(dato => Ask("planta/checkPlant" + dato + ".php")).ToArray()
+            : new[] { Text("textVida"), Text("textTamaño"), Text("textposplan") };
+    }
+
+    /// <summary>Stores the plant's vida, tamaño and position on the server and shows them.</summary>
+    public void SetPlant(string vida, string tamaño, string posicion)
+    {
+        Ask("planta/addVid.php", "vidplant=" + vida);
+        Ask("planta/addTam.php", "tamplant=" + tamaño);
+        Ask("planta/addPos.php", "posplant=" + posicion);
+        Enter("ActualizarPLanta");
     }
 
     public void Dispose()

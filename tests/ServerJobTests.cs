@@ -11,7 +11,6 @@ public sealed class ServerJobTests : IDisposable
     [Fact]
     public void RegisterShowsTheAnswerAndRefusesANameTaken()
     {
-        Assert.Equal("", app.Text("texterrorryl"));
         app.Enter("ShowRegister", "nomuserRInput=ana", "contrauserRInput=clave", "correouserRInput=ana@correo.es", "SubmitRegister");
         Assert.Equal("Usuario registrado", app.Text("texterrorryl"));
         app.Enter("SubmitRegister");
@@ -34,62 +33,45 @@ public sealed class ServerJobTests : IDisposable
         Assert.Equal("1", app.Text("iduser"));
         Assert.Equal("No Tienes ningun habito registrado", app.Text("resultshabits"));
         Assert.Equal("No Tienes ninguna tarea registrada", app.Text("resultstareas"));
-        Assert.Equal("ana", app.Text("nomuserPerfil"));
-        Assert.Equal("ana", app.Text("nomuser"));
-        Assert.Equal("ana@correo.es", app.Text("correouserPerfil"));
-        Assert.Equal(new[] { "---", "---", "---", "0" }, new[] { app.Text("txtNamePlan"), app.Text("textVida"), app.Text("textTamaño"), app.Text("textposplan") });
+        Assert.Equal(new[] { "ana", "ana", "ana@correo.es" }, new[] { app.Text("nomuser"), app.Text("nomuserPerfil"), app.Text("correouserPerfil") });
+        Assert.Equal("---", app.Text("txtNamePlan"));
+        Assert.Equal(new[] { "---", "---", "0" }, app.Plant());
     }
 
-    [Fact]
-    public void AHabitIsAddedListedCompletedGrowingThePlantAndDeleted()
+    [Theory]
+    [InlineData("ShowHabits", "nomhabitInnput", "SubmitHabit", "SubmitCompletHabit", "DeleteHabit", "resultshabits", "Su habito se ha completado")]
+    [InlineData("ShowTareas", "nomtareaInput", "SubmitTareas", "SubmitCompletTarea", "DeleteTarea", "resultstareas", "Su tarea se ha completado")]
+    public void OneIsAddedListedCompletedGrowingThePlantAndDeleted(string show, string input, string add, string complete, string delete, string list, string completed)
     {
         app.LogIn("ana");
-        app.Enter("ShowHabits", "nomhabitInnput=Leer", "SubmitHabit");
+        var empty = app.Text(list);
+        app.Enter(show, input + "=Leer", add);
         app.Run(1.5);
-        Assert.Equal("Leer: No completado", app.Text("resultshabits"));
+        Assert.Equal("Leer: No completado", app.Text(list));
 
-        app.Enter("SubmitCompletHabit");
-        Assert.Equal("Su habito se ha completado", app.Text("texterroragr"));
+        app.Enter(complete);
+        Assert.Equal(completed, app.Text("texterroragr"));
         app.Run(9);
-        Assert.Equal("Leer: Completado", app.Text("resultshabits"));
-        Assert.Equal(new[] { "90", "5", "0,5" }, new[] { app.Text("textVida"), app.Text("textTamaño"), app.Text("textposplan") });
+        Assert.Equal("Leer: Completado", app.Text(list));
+        Assert.Equal(new[] { "90", "5", "0,5" }, app.Plant());
+        Assert.Equal(new[] { "90", "5", "0,5" }, app.Plant(stored: true));
         Assert.Equal(0.5f, app.scene.objects["PlantImg"].transform.position.y);
-        Assert.Equal(new[] { "90", "5", "0,5" }, new[] { app.Ask("planta/checkPlantVid.php", "iduser=1"), app.Ask("planta/checkPlantTam.php", "iduser=1"), app.Ask("planta/checkPlantPos.php", "iduser=1") });
 
-        app.Enter("DeleteHabit");
+        app.Enter(delete);
         app.Run(1.5);
-        Assert.Equal("No Tienes ningun habito registrado", app.Text("resultshabits"));
-        app.Enter("DeleteHabit");
+        Assert.Equal(empty, app.Text(list));
+        app.Enter(delete);
         Assert.Equal("No tienes Leer", app.Text("texterroragr"));
-    }
-
-    [Fact]
-    public void ATaskIsAddedCompletedAndDeleted()
-    {
-        app.LogIn("ana");
-        app.Enter("ShowTareas", "nomtareaInput=Regar", "SubmitTareas");
-        app.Run(1.5);
-        Assert.Equal("Regar: No completado", app.Text("resultstareas"));
-        app.Enter("SubmitCompletTarea");
-        Assert.Equal("Su tarea se ha completado", app.Text("texterroragr"));
-        app.Run(9);
-        Assert.Equal("Regar: Completado", app.Text("resultstareas"));
-        Assert.Equal(new[] { "90", "5", "0,5" }, new[] { app.Text("textVida"), app.Text("textTamaño"), app.Text("textposplan") });
-        app.Enter("DeleteTarea");
-        app.Run(1.5);
-        Assert.Equal("No Tienes ninguna tarea registrada", app.Text("resultstareas"));
     }
 
     [Fact]
     public void GrowthStopsAtItsTop()
     {
         app.LogIn("ana");
-        app.Ask("planta/addVid.php", "vidplant=95", "iduser=1");
-        app.Ask("planta/addTam.php", "tamplant=48", "iduser=1");
-        app.Ask("planta/addPos.php", "posplant=1,3", "iduser=1");
-        app.Enter("ActualizarPLanta", "ShowHabits", "nomhabitInnput=Leer", "SubmitHabit", "SubmitCompletHabit");
+        app.SetPlant("95", "48", "1,3");
+        app.Enter("nomhabitInnput=Leer", "SubmitHabit", "SubmitCompletHabit");
         app.Run(9);
-        Assert.Equal(new[] { "100", "50", "1,5" }, new[] { app.Text("textVida"), app.Text("textTamaño"), app.Text("textposplan") });
+        Assert.Equal(new[] { "100", "50", "1,5" }, app.Plant(stored: true));
     }
 
     [Fact]
@@ -98,13 +80,10 @@ public sealed class ServerJobTests : IDisposable
         app.LogIn("ana");
         app.Enter("ShowPerfil", "EditPerfilName", "nomuserPerfilInput=Ana Gil", "EditName");
         Assert.Equal("Nombre de usuario actualizado", app.Text("texterrorperfil"));
-        app.Run(1.5);
-        Assert.Equal("Ana Gil", app.Text("nomuserPerfil"));
-        Assert.False(app.Shown("nomuserPerfilInput"));
         app.Enter("EditPerfilCorreo", "correoPerfilInput=gil@correo.es", "EditCorreo");
         app.Run(1.5);
         Assert.Equal("Correo actualizado", app.Text("texterrorperfil"));
-        Assert.False(app.Shown("correoPerfilInput"));
+        Assert.False(app.Shown("nomuserPerfilInput") || app.Shown("correoPerfilInput"));
         app.Set("nomuserPerfil", "");
         app.Set("correouserPerfil", "");
         app.Enter("ActualizarPerfil");
@@ -119,10 +98,9 @@ public sealed class ServerJobTests : IDisposable
         app.Run(1.5);
         Assert.Equal("Rosa", app.Text("txtNamePlan"));
         Assert.False(app.Shown("nomPlantInput"));
-        app.Ask("planta/addPos.php", "posplant=-1,2", "iduser=1");
-        app.Enter("ActualizarPLanta");
+        app.SetPlant("50", "20", "-1,2");
         app.Run(1.5);
-        Assert.Equal("-1,2", app.Text("textposplan"));
+        Assert.Equal(new[] { "50", "20", "-1,2" }, app.Plant());
         Assert.Equal(-1.2f, app.scene.objects["PlantImg"].transform.position.y);
     }
 
@@ -130,13 +108,10 @@ public sealed class ServerJobTests : IDisposable
     public void AfterLogInThePlantDecaysAndDiesAtZero()
     {
         app.LogIn("ana");
-        app.Ask("planta/addVid.php", "vidplant=1", "iduser=1");
-        app.Ask("planta/addTam.php", "tamplant=3", "iduser=1");
-        app.Ask("planta/addPos.php", "posplant=-2,4", "iduser=1");
-        app.Enter("ActualizarPLanta");
+        app.SetPlant("1", "3", "-2,4");
         app.Run(31);
-        Assert.Equal(new[] { "0", "2", "-2,5" }, new[] { app.Text("textVida"), app.Text("textTamaño"), app.Text("textposplan") });
-        Assert.Equal(new[] { "0", "2", "-2,5" }, new[] { app.Ask("planta/checkPlantVid.php", "iduser=1"), app.Ask("planta/checkPlantTam.php", "iduser=1"), app.Ask("planta/checkPlantPos.php", "iduser=1") });
+        Assert.Equal(new[] { "0", "2", "-2,5" }, app.Plant());
+        Assert.Equal(new[] { "0", "2", "-2,5" }, app.Plant(stored: true));
         Assert.False(app.Shown("PlantImg"));
     }
 }

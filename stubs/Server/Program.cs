@@ -101,7 +101,7 @@ public static class Server
             case "login/idUser.php":
                 return users.FirstOrDefault(u => u.datos["usuario"] == form("usuariol"))?.datos["id"] ?? "Usuario no encontrado";
         }
-        if (!lecturas.ContainsKey(llamada) && !escrituras.ContainsKey(llamada) && !acciones.ContainsKey(llamada))
+        if (!acciones.TryGetValue(llamada, out var accion) && !lecturas.ContainsKey(llamada) && !escrituras.ContainsKey(llamada))
         {
             return null;
         }
@@ -124,7 +124,7 @@ public static class Server
         var habito = seccion == "habitos";
         var nombre = form(habito ? "nomhabit" : "nomtarea");
         var i = lista.FindIndex(e => e.nombre == nombre);
-        switch (acciones[llamada])
+        switch (accion)
         {
             case "check":
                 return lista.Count == 0 ? (habito ? "No Tienes ningun habito registrado" : "No Tienes ninguna tarea registrada")
@@ -141,7 +141,7 @@ public static class Server
         {
             return "No tienes " + nombre;
         }
-        if (acciones[llamada] == "complet")
+        if (accion == "complet")
         {
             lista[i] = (nombre, form("complet"));
             return habito ? "Su habito se ha completado" : "Su tarea se ha completado";

@@ -76,6 +76,7 @@ public class MostrarOcultar : MonoBehaviour
         resultstareas.text = "";
         textVida.text = "";
         textTamaño.text = "";
+        textposplan.text = "";
         txtNamePlan.text = "";
         nomuserPerfil.text = "";
         correouserPerfil.text = "";

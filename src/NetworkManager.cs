@@ -3,11 +3,14 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
+using System.Globalization;
 
 public class NetworkManager : MonoBehaviour
 {
     private NetworkManager networkManager;
-    [SerializeField] private string servidor = "http://habit-backend.example/";
+    [SerializeField] private string servidor = "https://habit-backend.example/";
+    // The plant's decimals are written and stored with a comma, whatever the device's culture.
+    private static readonly CultureInfo decimales = CultureInfo.GetCultureInfo("es-ES");
     [SerializeField] private GameObject nomuserPerfilInput;
     [SerializeField] private GameObject correoPerfilInput;
     [SerializeField] private GameObject nomPlantInput;
@@ -294,7 +297,7 @@ public class NetworkManager : MonoBehaviour
         yield return www.SendWebRequest();
         textposplan.text = www.downloadHandler.text;
         yield return new WaitForSeconds(1);
-        float valoratributo = float.Parse(textposplan.text);
+        float valoratributo = float.Parse(textposplan.text, decimales);
         PlantImg.transform.position = new Vector3(0.4f, valoratributo, 90);
     }
     
@@ -407,14 +410,16 @@ public class NetworkManager : MonoBehaviour
             yield return new WaitForSeconds(1f);
             
             string posHabit = "0,5";
-            decimal topposPlan = decimal.Parse("1,5");
-            decimal posHabitof = decimal.Parse(posHabit);
-            decimal posfinal = decimal.Parse(textposplan.text) + posHabitof;
+            decimal topposPlan = decimal.Parse("1,5", decimales);
+            decimal posHabitof = decimal.Parse(posHabit, decimales);
+            decimal posfinal;
+            decimal.TryParse(textposplan.text, NumberStyles.Number, decimales, out posfinal);
+            posfinal += posHabitof;
             if (posfinal > topposPlan)
             {
                 posfinal = topposPlan;
             }
-            StartCoroutine(Addpos(posfinal.ToString(), iduser));
+            StartCoroutine(Addpos(posfinal.ToString(decimales), iduser));
             yield return new WaitForSeconds(1);
             PlantImg.SetActive(true);
             networkManager.CheckposPlant(iduser);
@@ -557,14 +562,16 @@ public class NetworkManager : MonoBehaviour
             yield return new WaitForSeconds(1f);
             
             string posHabit = "0,5";
-            decimal topposPlan = decimal.Parse("1,5");
-            decimal posHabitof = decimal.Parse(posHabit);
-            decimal posfinal = decimal.Parse(textposplan.text) + posHabitof;
+            decimal topposPlan = decimal.Parse("1,5", decimales);
+            decimal posHabitof = decimal.Parse(posHabit, decimales);
+            decimal posfinal;
+            decimal.TryParse(textposplan.text, NumberStyles.Number, decimales, out posfinal);
+            posfinal += posHabitof;
             if (posfinal > topposPlan)
             {
                 posfinal = topposPlan;
             }
-            StartCoroutine(Addpos(posfinal.ToString(), iduser));
+            StartCoroutine(Addpos(posfinal.ToString(decimales), iduser));
             yield return new WaitForSeconds(1);
             PlantImg.SetActive(true);
             networkManager.CheckposPlant(iduser);
@@ -704,6 +711,10 @@ public class NetworkManager : MonoBehaviour
     IEnumerator restvid(string vidplant, string iduser)
     {
         yield return new WaitForSeconds(30f);
+        if (this.iduser.text != iduser)
+        {
+            yield break;
+        }
        
         if(textVida.text == "---")
         {
@@ -753,6 +764,10 @@ public class NetworkManager : MonoBehaviour
     IEnumerator resttam(string vidplant, string iduser)
     {
         yield return new WaitForSeconds(30f);
+        if (this.iduser.text != iduser)
+        {
+            yield break;
+        }
         
         if(textTamaño.text == "---")
         {
@@ -797,26 +812,32 @@ public class NetworkManager : MonoBehaviour
     IEnumerator restpost(string posplant, string iduser)
     {
         yield return new WaitForSeconds(30f);
+        if (this.iduser.text != iduser)
+        {
+            yield break;
+        }
 
         string alertsfood = "0,2";
-        decimal max = decimal.Parse("-2,5");
-        decimal posresta = decimal.Parse(alertsfood);
-        decimal totalpos = decimal.Parse(textposplan.text) - posresta;
+        decimal max = decimal.Parse("-2,5", decimales);
+        decimal posresta = decimal.Parse(alertsfood, decimales);
+        decimal posactual;
+        decimal.TryParse(textposplan.text, NumberStyles.Number, decimales, out posactual);
+        decimal totalpos = posactual - posresta;
         
-        if (decimal.Parse(textposplan.text) < decimal.Zero)
+        if (posactual < decimal.Zero)
         {
-            totalpos = decimal.Parse(textposplan.text) - posresta;
+            totalpos = posactual - posresta;
         }
         else 
         {
-            totalpos = decimal.Parse(textposplan.text) - posresta;
+            totalpos = posactual - posresta;
         }
         if (totalpos < max)
         {
             totalpos = max;
         }
         print(totalpos);
-        StartCoroutine(Addpos(totalpos.ToString(), iduser));
+        StartCoroutine(Addpos(totalpos.ToString(decimales), iduser));
         yield return new WaitForSeconds(1);  
         networkManager.CheckposPlant(iduser);
         yield return new WaitForSeconds(20f);

@@ -41,8 +41,7 @@ public class ScreenTests
     [Fact]
     public void ShowLoginClearsWhatOneUserLeftOnScreen()
     {
-        // textposplan is the one label that ShowLogin leaves as it is.
-        var cleared = app.scene.components.Keys.Except(new[] { "completed", "nocompleted", "textposplan" }).ToArray();
+        var cleared = app.scene.components.Keys.Except(new[] { "completed", "nocompleted" }).ToArray();
         app.Enter("ShowPerfil", "EditPerfilName", "ShowPlanta", "EditPlant");
         foreach (var name in cleared)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Xunit;
 
 /// <summary>The jobs that go through the real NetworkManager to the server's replacement.</summary>
@@ -49,6 +50,8 @@ public sealed class ServerJobTests : IDisposable
         app.Run(1.5);
         Assert.Equal("Leer: No completado", app.Text(list));
 
+        // On a device whose culture writes decimals with a dot, the plant grows by the same steps.
+        CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
         app.Enter(complete);
         Assert.Equal(completed, app.Text("texterroragr"));
         app.Run(9);
@@ -113,5 +116,21 @@ public sealed class ServerJobTests : IDisposable
         Assert.Equal(new[] { "0", "2", "-2,5" }, app.Plant());
         Assert.Equal(new[] { "0", "2", "-2,5" }, app.Plant(stored: true));
         Assert.False(app.Shown("PlantImg"));
+
+        // A position that can't be read counts as 0, on a dot-decimal device too, and the decay goes on.
+        CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
+        app.Set("textposplan", "---");
+        app.Run(52);
+        Assert.Equal("-0,2", app.Plant(stored: true)[2]);
+        app.Run(52);
+        Assert.Equal("-0,4", app.Plant(stored: true)[2]);
+        Assert.Equal(-0.4f, app.scene.objects["PlantImg"].transform.position.y);
+
+        // After log-out the decay stores nothing more for the user who left.
+        app.Ask("planta/addVid.php", "vidplant=50");
+        app.Ask("planta/addTam.php", "tamplant=20");
+        app.Enter("ShowLogin");
+        app.Run(80);
+        Assert.Equal(new[] { "50", "20", "-0,4" }, app.Plant(stored: true));
     }
 }

@@ -137,7 +137,7 @@ public class NetworkManager : MonoBehaviour
             if(www.downloadHandler.text == "Bienvenido a EcoHabitos") 
             {
                 StartCoroutine(CO_IdUser(usuariol)); 
-                nomuser.text = (usuariol);
+                nomuser.text = usuariol;
                 
                 texterroragr.text = "";
                 //Interfaces de EcoHabitos
@@ -367,15 +367,15 @@ public class NetworkManager : MonoBehaviour
             }
             yield return new WaitForSeconds(1f);
             
-            int alertsfood;
-            int.TryParse(textVida.text, out alertsfood);
-            int cienAlertFood = 10;
-            int totaFood = cienAlertFood + alertsfood;
-            if (totaFood > 100)
+            int vida;
+            int.TryParse(textVida.text, out vida);
+            int aumento = 10;
+            int nuevaVida = aumento + vida;
+            if (nuevaVida > 100)
             {
-                totaFood = 100;
+                nuevaVida = 100;
             }
-            StartCoroutine(AddVid(totaFood.ToString(), iduser));
+            StartCoroutine(AddVid(nuevaVida.ToString(), iduser));
             
             yield return new WaitForSeconds(1);
             PlantImg.SetActive(true);
@@ -392,13 +392,13 @@ public class NetworkManager : MonoBehaviour
             
             int tam;
             int.TryParse(textTamaño.text, out tam);
-            int cienAlertFood = 5;
-            int totaFood = cienAlertFood + tam;
-            if (totaFood > 50)
+            int aumento = 5;
+            int nuevoTam = aumento + tam;
+            if (nuevoTam > 50)
             {
-                totaFood = 50;
+                nuevoTam = 50;
             }
-            StartCoroutine(Addtam(totaFood.ToString(), iduser));
+            StartCoroutine(Addtam(nuevoTam.ToString(), iduser));
             
             yield return new WaitForSeconds(1);
             PlantImg.SetActive(true);
@@ -409,12 +409,11 @@ public class NetworkManager : MonoBehaviour
         {
             yield return new WaitForSeconds(1f);
             
-            string posHabit = "0,5";
-            decimal topposPlan = decimal.Parse("1,5", decimales);
-            decimal posHabitof = decimal.Parse(posHabit, decimales);
+            decimal topposPlan = 1.5m;
+            decimal aumento = 0.5m;
             decimal posfinal;
             decimal.TryParse(textposplan.text, NumberStyles.Number, decimales, out posfinal);
-            posfinal += posHabitof;
+            posfinal += aumento;
             if (posfinal > topposPlan)
             {
                 posfinal = topposPlan;
@@ -519,15 +518,15 @@ public class NetworkManager : MonoBehaviour
             }
             yield return new WaitForSeconds(1f);
             
-            int alertsfood;
-            int.TryParse(textVida.text, out alertsfood);
-            int cienAlertFood = 10;
-            int totaFood = cienAlertFood + alertsfood;
-            if (totaFood > 100)
+            int vida;
+            int.TryParse(textVida.text, out vida);
+            int aumento = 10;
+            int nuevaVida = aumento + vida;
+            if (nuevaVida > 100)
             {
-                totaFood = 100;
+                nuevaVida = 100;
             }
-            StartCoroutine(AddVid(totaFood.ToString(), iduser));
+            StartCoroutine(AddVid(nuevaVida.ToString(), iduser));
             
             yield return new WaitForSeconds(1);
             PlantImg.SetActive(true);
@@ -544,13 +543,13 @@ public class NetworkManager : MonoBehaviour
             
             int tam;
             int.TryParse(textTamaño.text, out tam);
-            int cienAlertFood = 5;
-            int totaFood = cienAlertFood + tam;
-            if (totaFood > 50)
+            int aumento = 5;
+            int nuevoTam = aumento + tam;
+            if (nuevoTam > 50)
             {
-                totaFood = 50;
+                nuevoTam = 50;
             }
-            StartCoroutine(Addtam(totaFood.ToString(), iduser));
+            StartCoroutine(Addtam(nuevoTam.ToString(), iduser));
             
             yield return new WaitForSeconds(1);
             PlantImg.SetActive(true);
@@ -561,12 +560,11 @@ public class NetworkManager : MonoBehaviour
         {
             yield return new WaitForSeconds(1f);
             
-            string posHabit = "0,5";
-            decimal topposPlan = decimal.Parse("1,5", decimales);
-            decimal posHabitof = decimal.Parse(posHabit, decimales);
+            decimal topposPlan = 1.5m;
+            decimal aumento = 0.5m;
             decimal posfinal;
             decimal.TryParse(textposplan.text, NumberStyles.Number, decimales, out posfinal);
-            posfinal += posHabitof;
+            posfinal += aumento;
             if (posfinal > topposPlan)
             {
                 posfinal = topposPlan;
@@ -720,12 +718,12 @@ public class NetworkManager : MonoBehaviour
         {
             textVida.text = "0";
         }
-        int alertsfood;
-        int.TryParse(textVida.text, out alertsfood);
+        int vida;
+        int.TryParse(textVida.text, out vida);
         
-        int cienAlertFood = 1;
+        int disminucion = 1;
         
-        int resta = alertsfood - cienAlertFood;
+        int resta = vida - disminucion;
         if (resta <= 0) 
         {
             resta = 0;
@@ -774,11 +772,11 @@ public class NetworkManager : MonoBehaviour
             textTamaño.text = "0";
         }
         int tam;
-                int.TryParse(textTamaño.text, out tam);
+        int.TryParse(textTamaño.text, out tam);
         
-        int cienAlertFood = 1;
+        int disminucion = 1;
         
-        int resta = tam = tam - cienAlertFood;
+        int resta = tam - disminucion;
         if (resta <= 0) 
         {
             resta = 0;
@@ -817,24 +815,15 @@ public class NetworkManager : MonoBehaviour
             yield break;
         }
 
-        string alertsfood = "0,2";
-        decimal max = decimal.Parse("-2,5", decimales);
-        decimal posresta = decimal.Parse(alertsfood, decimales);
+        decimal min = -2.5m;
+        decimal posresta = 0.2m;
         decimal posactual;
         decimal.TryParse(textposplan.text, NumberStyles.Number, decimales, out posactual);
         decimal totalpos = posactual - posresta;
         
-        if (posactual < decimal.Zero)
+        if (totalpos < min)
         {
-            totalpos = posactual - posresta;
-        }
-        else 
-        {
-            totalpos = posactual - posresta;
-        }
-        if (totalpos < max)
-        {
-            totalpos = max;
+            totalpos = min;
         }
         print(totalpos);
         StartCoroutine(Addpos(totalpos.ToString(decimales), iduser));

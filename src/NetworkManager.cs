@@ -754,12 +754,12 @@ public class NetworkManager : MonoBehaviour
         yield return www.SendWebRequest();
     }
     
-    public void restarTam(string vidplant, string iduser)
+    public void restarTam(string tamplant, string iduser)
     {
-        StartCoroutine(resttam(vidplant, iduser));
+        StartCoroutine(resttam(tamplant, iduser));
     }
     
-    IEnumerator resttam(string vidplant, string iduser)
+    IEnumerator resttam(string tamplant, string iduser)
     {
         yield return new WaitForSeconds(30f);
         if (this.iduser.text != iduser)
@@ -789,7 +789,7 @@ public class NetworkManager : MonoBehaviour
         networkManager.ChecktamPlant(iduser);
        
         yield return new WaitForSeconds(40f);
-        networkManager.restarTam(vidplant, iduser);
+        networkManager.restarTam(tamplant, iduser);
     }
 
     //Posicion de la Planta
@@ -804,10 +804,10 @@ public class NetworkManager : MonoBehaviour
     
     public void restarPos(string posplant, string iduser)
     {
-        StartCoroutine(restpost(posplant, iduser));
+        StartCoroutine(restpos(posplant, iduser));
     }
     
-    IEnumerator restpost(string posplant, string iduser)
+    IEnumerator restpos(string posplant, string iduser)
     {
         yield return new WaitForSeconds(30f);
         if (this.iduser.text != iduser)
